@@ -312,7 +312,7 @@ public class main : MonoBehaviour {
 	// Device Manager Button
 	public void Start_DeviceManager()
 	{
-		System.Diagnostics.Process.Start( "devmgmt.msc" );
+		System.Diagnostics.Process.Start( new System.Diagnostics.ProcessStartInfo( "devmgmt.msc" ) { UseShellExecute = true } );
 	}
 	
 	
@@ -1243,8 +1243,8 @@ public class main : MonoBehaviour {
 	/////////////////// BLE ////////////////////
 	public void ConnectBLE1()
 	{
-		// The actual BLE connect waits 2 s. Disconnect_Port cancels pending connects for the first
-		// three device buttons.
+		// The actual BLE connect waits 2 s. Disconnect_Port cancels pending connects for every
+		// device button.
 		_bIsDiscovery = false;
 		_goBLESelectSet.SetActive( false );
 		Invoke( "ConnectBLE_Delay1", 2.0f );
@@ -1414,6 +1414,9 @@ public void DiscoveryBLE()
 		CancelInvoke( "ConnectBLE_Delay1" );
 		CancelInvoke( "ConnectBLE_Delay2" );
 		CancelInvoke( "ConnectBLE_Delay3" );
+		CancelInvoke( "ConnectBLE_Delay4" );
+		CancelInvoke( "ConnectBLE_Delay5" );
+		CancelInvoke( "ConnectBLE_Delay6" );
 		
 		// Only disconnecting slot 1 moves the panels back off screen.
 		if( _GroupControlManager._nCurConnectDrone == 1 ) UI_Outside();
