@@ -109,7 +109,5 @@ public class DronePty : IDisposable
 
 	public int Count(string p_Text) { return Log.Count(l => l.Contains(p_Text)); }
 
-	public bool Exited { get { return _process.HasExited; } }
-
 	public void Dispose() { if (!_process.HasExited) _process.Kill(true); }
 }
