@@ -110,12 +110,13 @@ public static class Program
 		List<object> _objects = new List<object> { _com };
 		if (!(_com is Transform)) _objects.Add(_com.transform);
 		return "active=" + _com.gameObject.activeSelf + " " + string.Join(" ", _objects.SelectMany(o => o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | (o == _com ? 0 : BindingFlags.DeclaredOnly))
-			.Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string))
+			.Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string) || f.FieldType == typeof(List<string>))
 			.Select(f => f.Name + "=" + Text(f.GetValue(o)))));
 	}
 
 	static string Text(object p_Value)
 	{
+		if (p_Value is List<string>) return "[" + string.Join(", ", (List<string>)p_Value) + "]";
 		return Convert.ToString(p_Value).Replace("\n", "\\n");
 	}
 
