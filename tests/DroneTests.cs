@@ -5,13 +5,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class DroneTests : IDisposable
+public class DroneTests : SceneTests
 {
-	readonly Sim _sim = new Sim();
-	main Main { get { return _sim.Main; } }
 	RobotConnector Slot0 { get { return Main._RobotConnector[0]; } }
-
-	public void Dispose() { _sim.Dispose(); }
 
 	[Fact]
 	public void Fighter_Connect_PanelsIn_ControlEvery60ms_Disconnect_ClearsAndSearches()

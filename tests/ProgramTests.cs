@@ -3,13 +3,9 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class ProgramTests : IDisposable
+public class ProgramTests : SceneTests
 {
-	readonly Sim _sim = new Sim();
-	main Main { get { return _sim.Main; } }
 	ProgramManager Program { get { return _sim.Get<ProgramManager>(); } }
-
-	public void Dispose() { _sim.Dispose(); }
 
 	void Record(Action p_Flight)
 	{

@@ -4,13 +4,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class ScreenTests : IDisposable
+public class ScreenTests : SceneTests
 {
-	readonly Sim _sim = new Sim();
-	main Main { get { return _sim.Main; } }
-
-	public void Dispose() { _sim.Dispose(); }
-
 	[Fact]
 	public void StartUp_ModeB_DelayZero_PanelsOut_LogoFadesIn_DeviceManagerHidden()
 	{

@@ -87,6 +87,14 @@ public class Sim : IDisposable
 	}
 }
 
+public abstract class SceneTests : IDisposable
+{
+	protected readonly Sim _sim = new Sim();
+	protected main Main { get { return _sim.Main; } }
+
+	public void Dispose() { _sim.Dispose(); }
+}
+
 /// <summary>The drone stand-in behind socat, on a pty; Log holds the frames it got.</summary>
 public class DronePty : IDisposable
 {
@@ -109,5 +117,9 @@ public class DronePty : IDisposable
 
 	public int Count(string p_Text) { return Log.Count(l => l.Contains(p_Text)); }
 
-	public void Dispose() { if (!_process.HasExited) _process.Kill(true); }
+	public void Dispose()
+	{
+		if (!_process.HasExited) _process.Kill(true);
+		File.Delete(Path);
+	}
 }
