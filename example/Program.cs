@@ -55,7 +55,7 @@ public static class Program
 						break;
 					case "mouse": Input.mousePosition = new Vector3(float.Parse(_words[1]), float.Parse(_words[2]), 0); break;
 					case "click": Click(_words[1], _words.Length > 2 ? _words[2] : null); break;
-					case "set": Set(_words[1], _command.Trim().Split(' ', 3)[2]); break;
+					case "set": Set(_words[1], _words[2]); break;
 					case "show": Console.WriteLine(_words[1] + ": " + Show(Scene.Find(_words[1]))); break;
 					case "": break;
 					default: Console.WriteLine("unknown command: " + _command); break;
