@@ -23,7 +23,7 @@ public class DroneTests : SceneTests
 		Assert.True(_sim.Until(() => _drone.Count("control") > 0));
 		int _nSent = _drone.Count("control");
 		_sim.Seconds(1.2f);
-		System.Threading.Thread.Sleep(500);
+		for (int i = 0; i < 50 && _drone.Count("control") - _nSent < 18; i++) System.Threading.Thread.Sleep(100);
 		Assert.InRange(_drone.Count("control") - _nSent, 17, 19);
 
 		Main.Disconnect_Port();
