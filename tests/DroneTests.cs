@@ -21,6 +21,7 @@ public class DroneTests : SceneTests
 		_sim.Seconds(0.6f);
 		Assert.Equal(0f, Main._autoMoveControl.transform.localPosition.x);
 		Assert.True(_sim.Until(() => _drone.Count("control") > 0));
+		_drone.Settle();
 		int _nSent = _drone.Count("control");
 		_sim.Seconds(1.2f);
 		for (int i = 0; i < 50 && _drone.Count("control") - _nSent < 18; i++) System.Threading.Thread.Sleep(100);
@@ -32,8 +33,10 @@ public class DroneTests : SceneTests
 		Assert.False(Main._GroupControlManager._goUseBox[0].activeSelf);
 		Assert.Equal("_", Main._GroupControlManager._UILblPortNameTwin[0].text);
 		Assert.True(Main._BtnConnect.activeSelf);
+		_drone.Settle();
 		_nSent = _drone.Log.Length;
 		_sim.Seconds(0.6f);
+		_drone.Settle();
 		Assert.Equal(_nSent, _drone.Log.Length);
 		Assert.Equal(-780f, Main._autoMoveControl.transform.localPosition.x);
 		Assert.NotEmpty(Main._UIPortList.items);
@@ -132,6 +135,7 @@ public class DroneTests : SceneTests
 		_sim.Seconds(1f);
 		Assert.True(_sim.Until(() => _drone.Count("event=161") >= 11));
 		_sim.Seconds(0.3f);
+		_drone.Settle();
 		Assert.Equal(11, _drone.Count("event=161"));
 
 		_sim.Tap(KeyCode.LeftShift);
@@ -141,6 +145,7 @@ public class DroneTests : SceneTests
 		_sim.Seconds(1.5f);
 		Assert.True(_sim.Until(() => _drone.Count("event=177") >= 21));
 		_sim.Seconds(0.3f);
+		_drone.Settle();
 		Assert.Equal(21, _drone.Count("event=177"));
 		Assert.True(_sim.Get<GameManager>()._UISprBatteryEF.alpha <= 0);
 

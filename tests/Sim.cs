@@ -117,6 +117,18 @@ public class DronePty : IDisposable
 
 	public int Count(string p_Text) { return Log.Count(l => l.Contains(p_Text)); }
 
+	/// <summary>Waits, for up to 5 s, until the drone has logged nothing new for 0.3 s.</summary>
+	public void Settle()
+	{
+		Stopwatch _clock = Stopwatch.StartNew();
+		int _nLength = -1;
+		while (_nLength != Log.Length && _clock.Elapsed.TotalSeconds < 5)
+		{
+			_nLength = Log.Length;
+			Thread.Sleep(300);
+		}
+	}
+
 	public void Dispose()
 	{
 		if (!_process.HasExited) _process.Kill(true);
