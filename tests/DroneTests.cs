@@ -20,24 +20,25 @@ public class DroneTests : SceneTests
 		Assert.True(Main._BtnDisconnect.activeSelf);
 		_sim.Seconds(0.6f);
 		Assert.Equal(0f, Main._autoMoveControl.transform.localPosition.x);
-		Assert.True(_sim.Until(() => _drone.Count("control") > 0));
-		_drone.Settle();
-		int _nSent = _drone.Count("control");
+		_sim.Key(KeyCode.W, true);
 		_sim.Seconds(1.2f);
-		for (int i = 0; i < 50 && _drone.Count("control") - _nSent < 18; i++) System.Threading.Thread.Sleep(100);
-		Assert.InRange(_drone.Count("control") - _nSent, 17, 19);
+		_sim.Key(KeyCode.W, false);
+		Assert.True(_sim.Until(() => _drone.Count("throttle=100") > 0 && _drone.Log.Last().Contains("throttle=0")));
+		Assert.InRange(_drone.Count("throttle=100"), 17, 19);
 
+		bool _bClosed = false;
+		Slot0.OnDisconnected += (s, e) => _bClosed = true;
 		Main.Disconnect_Port();
+		Assert.True(_bClosed);
 		Main._UIPortList.items.Clear();
 		Assert.False(Main._GroupControlManager._sprLinlMark[0].enabled);
 		Assert.False(Main._GroupControlManager._goUseBox[0].activeSelf);
 		Assert.Equal("_", Main._GroupControlManager._UILblPortNameTwin[0].text);
 		Assert.True(Main._BtnConnect.activeSelf);
-		_drone.Settle();
-		_nSent = _drone.Log.Length;
+		_sim.Key(KeyCode.UpArrow, true);
 		_sim.Seconds(0.6f);
 		_drone.Settle();
-		Assert.Equal(_nSent, _drone.Log.Length);
+		Assert.Equal(0, _drone.Count("pitch=100"));
 		Assert.Equal(-780f, Main._autoMoveControl.transform.localPosition.x);
 		Assert.NotEmpty(Main._UIPortList.items);
 	}
