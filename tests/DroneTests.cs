@@ -305,7 +305,8 @@ public class DroneTests : SceneTests
 		PlayerLoop.Quit();
 		Main.Set_Absolute();
 		Assert.True(_sim.Until(() => _dongle.Log.Last() == "unlink"));
-		System.Threading.Thread.Sleep(300);
+		_fighter.Settle();
+		_dongle.Settle();
 		Assert.Equal(0, _fighter.Count("mode mode=16") + _dongle.Count("mode mode=16"));
 	}
 
