@@ -1575,8 +1575,9 @@ public void DiscoveryBLE()
 					
 					string _str = PlayerPrefs.GetString( "BookMark" ) as string;
 					// The bookmark counts as a match when the device name starts with it. The
-					// Substring call takes as many characters as the stored bookmark has.
-					string _tStr = _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[i].DeviceName.Substring( 0, _str.Length );
+					// Substring call takes as many characters as the stored bookmark has, or the whole
+					// name when that is shorter.
+					string _tStr = _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[i].DeviceName.Substring( 0, Math.Min( _str.Length, _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[i].DeviceName.Length ) );
 					if( _str == _tStr ) _sprBookMark[ i ].enabled = true;
 					else _sprBookMark[ i ].enabled = false;
 				}
@@ -2510,8 +2511,8 @@ public void DiscoveryBLE()
 	
 	private void OnSearchCompleted( object sender, EventArgs e )
 	{
-		// With no ports a single empty item is added. Connect_Port then reads an empty name and
-		// does nothing.
+		// With no ports a single empty item is added and selected. Connect_Port then reads an
+		// empty name and does nothing.
 		_UIPortList.items.Clear();
 		if( _RobotConnector[0].portNames.Count > 0 )
 		{
@@ -2524,6 +2525,7 @@ public void DiscoveryBLE()
 		else if( _RobotConnector[0].portNames.Count == 0 )
 		{
 			_UIPortList.items.Add( "" );
+			_UIPortList.value = _UIPortList.items[0];
 		}
 		
 		// Lifts the connect lock that Search_Ports set.

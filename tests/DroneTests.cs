@@ -41,6 +41,7 @@ public class DroneTests : SceneTests
 		Assert.Equal(0, _drone.Count("pitch=100"));
 		Assert.Equal(-780f, Main._autoMoveControl.transform.localPosition.x);
 		Assert.NotEmpty(Main._UIPortList.items);
+		Assert.Equal(Main._UIPortList.items[0], Main._UIPortList.value);
 	}
 
 	[Fact]
@@ -91,16 +92,17 @@ public class DroneTests : SceneTests
 		PlayerPrefs.SetInt("T_PPETRONE_2", -20);
 		PlayerPrefs.SetInt("T_YPETRONE_2", 0);
 		PlayerPrefs.SetInt("T_TPETRONE_2", 10);
-		DronePty _drone = _sim.Connect("dongle PETRONE_1=-60 PETRONE_2=-72", "CoDrone");
+		DronePty _drone = _sim.Connect("dongle PETRONE_1=-60 PETRONE_2=-72 PET=-80", "CoDrone");
 		Assert.Equal(115200, Slot0.baudrate);
 		Assert.True(Main._goBLESelectSet.activeSelf);
-		Assert.True(_sim.Until(() => Main._goBLE_Button[1].activeSelf));
+		Assert.True(_sim.Until(() => Main._goBLE_Button[2].activeSelf));
 		Assert.True(_sim.Until(() => _drone.Count("discover") == 1));
 		Assert.Equal("CODRONE_1", Main._lblBLE_Name[0].text);
 		Assert.Equal("-60", Main._lblBLE_Distance[0].text);
 		Assert.False(Main._sprBookMark[0].enabled);
 		Assert.True(Main._sprBookMark[1].enabled);
-		Assert.False(Main._goBLE_Button[2].activeSelf);
+		Assert.False(Main._sprBookMark[2].enabled);
+		Assert.False(Main._goBLE_Button[3].activeSelf);
 		Assert.True(Main._goBtnDiscovery.activeSelf);
 
 		Main.ConnectBLE2();
