@@ -74,9 +74,9 @@ public class TrimManager : MonoBehaviour
     public void SaveTrim()
     {
         SetTrim();
-        PlayerPrefs.SetInt("T_R" + _strBLE_Name.Trim(), (int)_RobotConnector.TrimRoll);
-        PlayerPrefs.SetInt("T_P" + _strBLE_Name.Trim(), (int)_RobotConnector.TrimPitch);
-        PlayerPrefs.SetInt("T_Y" + _strBLE_Name.Trim(), (int)_RobotConnector.TrimYaw);
-        PlayerPrefs.SetInt("T_T" + _strBLE_Name.Trim(), (int)_RobotConnector.TrimThrottle);
+        PlayerPrefs.SetInt("T_R" + _strBLE_Name.Trim(), _RobotConnector.TrimRoll);
+        PlayerPrefs.SetInt("T_P" + _strBLE_Name.Trim(), _RobotConnector.TrimPitch);
+        PlayerPrefs.SetInt("T_Y" + _strBLE_Name.Trim(), _RobotConnector.TrimYaw);
+        PlayerPrefs.SetInt("T_T" + _strBLE_Name.Trim(), _RobotConnector.TrimThrottle);
     }
 }

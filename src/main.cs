@@ -1573,7 +1573,7 @@ public void DiscoveryBLE()
 					// RSSI is shown as Rssi minus 65536, so a raw 65476 shows as -60.
 					_lblBLE_Distance[ i ].text = ( _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[ i ].Rssi - 65536 ).ToString();
 					
-					string _str = PlayerPrefs.GetString( "BookMark" ) as string;
+					string _str = PlayerPrefs.GetString( "BookMark" );
 					// The bookmark counts as a match when the device name starts with it. The
 					// Substring call takes as many characters as the stored bookmark has, or the whole
 					// name when that is shorter.
@@ -2470,13 +2470,13 @@ public void DiscoveryBLE()
 				// In twin mode each drone is flown from its own stick, so the stick-mode mapping
 				// above is bypassed. The third axis is the turn key (±50) and the fourth is the
 				// clamped D1 or D2 sum, both doubled, giving a range of ±100 or ±200.
-				case EDroneType.DRONE_FIGHTER: this._RobotConnector[0].SerialWrite( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), (int)Mathf.Round( (_nLT_Key)*2 ), (int)Mathf.Round( (_nResul)*2 ), p_Event ); break;
-				case EDroneType.CODRONE      : if( this._RobotConnector[ 0 ].ConnectOk == 1 ) this._RobotConnector[ 0 ].SerialWriteBle( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), (int)Mathf.Round( (_nLT_Key)*2 ), (int)Mathf.Round( (_nResul)*2 ) ); break;
+				case EDroneType.DRONE_FIGHTER: this._RobotConnector[0].SerialWrite( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), _nLT_Key*2, _nResul*2, p_Event ); break;
+				case EDroneType.CODRONE      : if( this._RobotConnector[ 0 ].ConnectOk == 1 ) this._RobotConnector[ 0 ].SerialWriteBle( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), _nLT_Key*2, _nResul*2 ); break;
 			}
 			switch( this._eCurDroneType[ 1 ] )
 			{
-				case EDroneType.DRONE_FIGHTER: this._RobotConnector[1].SerialWrite( (int)Mathf.Round(_fControl_R_X*2), (int)Mathf.Round(_fControl_R_Y*2), (int)Mathf.Round( (_nRT_Key)*2 ), (int)Mathf.Round( (_nResult2)*2 ), p_Event ); break;
-				case EDroneType.CODRONE      : if( this._RobotConnector[ 1 ].ConnectOk == 1 ) this._RobotConnector[ 1 ].SerialWriteBle( (int)Mathf.Round(_fControl_R_X*2), (int)Mathf.Round(_fControl_R_Y*2), (int)Mathf.Round( (_nRT_Key)*2 ), (int)Mathf.Round( (_nResult2)*2 ) ); break;
+				case EDroneType.DRONE_FIGHTER: this._RobotConnector[1].SerialWrite( (int)Mathf.Round(_fControl_R_X*2), (int)Mathf.Round(_fControl_R_Y*2), _nRT_Key*2, _nResult2*2, p_Event ); break;
+				case EDroneType.CODRONE      : if( this._RobotConnector[ 1 ].ConnectOk == 1 ) this._RobotConnector[ 1 ].SerialWriteBle( (int)Mathf.Round(_fControl_R_X*2), (int)Mathf.Round(_fControl_R_Y*2), _nRT_Key*2, _nResult2*2 ); break;
 			}
 		}
 	}
