@@ -1573,12 +1573,12 @@ public void DiscoveryBLE()
 					// RSSI is shown as Rssi minus 65536, so a raw 65476 shows as -60.
 					_lblBLE_Distance[ i ].text = ( _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[ i ].Rssi - 65536 ).ToString();
 					
-					string _str = PlayerPrefs.GetString( "BookMark" );
+					string _strBookMark = PlayerPrefs.GetString( "BookMark" );
 					// The bookmark counts as a match when the device name starts with it. The
 					// Substring call takes as many characters as the stored bookmark has, or the whole
 					// name when that is shorter.
-					string _tStr = _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[i].DeviceName.Substring( 0, Math.Min( _str.Length, _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[i].DeviceName.Length ) );
-					if( _str == _tStr ) _sprBookMark[ i ].enabled = true;
+					string _strNameStart = _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[i].DeviceName.Substring( 0, Math.Min( _strBookMark.Length, _RobotConnector[_GroupControlManager._nCurConnectDrone-1].Devices[i].DeviceName.Length ) );
+					if( _strBookMark == _strNameStart ) _sprBookMark[ i ].enabled = true;
 					else _sprBookMark[ i ].enabled = false;
 				}
 			}
@@ -2397,7 +2397,7 @@ public void DiscoveryBLE()
 		}
 		
 		// d2d
-		int _nResul    = 0;
+		int _nResult1  = 0;
 
 		int _nLeftVal  = 0;
 		int _nRightVal = 0;
@@ -2415,9 +2415,9 @@ public void DiscoveryBLE()
 		if( _bIsLT_D1_Click ) _nLT_Key = -50;
 		else if( _bIsRT_D1_Click ) _nLT_Key = 50; else _nLT_Key = 0;
 		
-		_nResul = _nLeftVal + _nRightVal;
-		if( _nResul > 100 ) _nResul = 100;
-		else if( _nResul < -100 ) _nResul = -100;
+		_nResult1 = _nLeftVal + _nRightVal;
+		if( _nResult1 > 100 ) _nResult1 = 100;
+		else if( _nResult1 < -100 ) _nResult1 = -100;
 		
 		if( _bIsUp_D2 ) _nLeftVal = 50; else if( _bIsDn_D2 ) _nLeftVal = -50; else _nLeftVal = 0;
 
@@ -2470,8 +2470,8 @@ public void DiscoveryBLE()
 				// In twin mode each drone is flown from its own stick, so the stick-mode mapping
 				// above is bypassed. The third axis is the turn key (±50) and the fourth is the
 				// clamped D1 or D2 sum, both doubled, giving a range of ±100 or ±200.
-				case EDroneType.DRONE_FIGHTER: this._RobotConnector[0].SerialWrite( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), _nLT_Key*2, _nResul*2, p_Event ); break;
-				case EDroneType.CODRONE      : if( this._RobotConnector[ 0 ].ConnectOk == 1 ) this._RobotConnector[ 0 ].SerialWriteBle( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), _nLT_Key*2, _nResul*2 ); break;
+				case EDroneType.DRONE_FIGHTER: this._RobotConnector[0].SerialWrite( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), _nLT_Key*2, _nResult1*2, p_Event ); break;
+				case EDroneType.CODRONE      : if( this._RobotConnector[ 0 ].ConnectOk == 1 ) this._RobotConnector[ 0 ].SerialWriteBle( (int)Mathf.Round(_fControl_L_X*2), (int)Mathf.Round(_fControl_L_Y*2), _nLT_Key*2, _nResult1*2 ); break;
 			}
 			switch( this._eCurDroneType[ 1 ] )
 			{
