@@ -1,4 +1,4 @@
-// The jobs that talk to drones, each with a drone stand-in on a pty, and the rules they rest on.
+// What talks to drones, each with a drone stand-in on a pty, and the rules it rests on.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// The jobs that need no drone: start-up, stick modes, delay, sticks, stick range, trim and game
-// keys, group panel.
+// What needs no drone: start-up, stick modes, delay, sticks, stick range, trim and game keys,
+// group panel.
 using System;
 using UnityEngine;
 using Xunit;
